@@ -24,7 +24,7 @@ public class atombar : MonoBehaviour
     }
     IEnumerator Animate()
     {
-        for(float i = 0; i <= Mathf.Abs(trx); i += 15)
+        for(float i = 0; i < Mathf.Abs(trx); i += 15)
         {
             transform.GetChild(0).transform.Translate(15 * yon, 0, 0);
             yield return new WaitForEndOfFrame();

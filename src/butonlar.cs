@@ -107,6 +107,7 @@ public class butonlar : MonoBehaviour
         
         PlayerPrefs.SetInt("firsttime", 1);
         PlayerPrefs.SetInt("sound", 1);
+        PlayerPrefs.SetFloat("espeed", 1);
 
         SceneManager.LoadScene("Tutorial", LoadSceneMode.Single);
     }

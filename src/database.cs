@@ -78,7 +78,7 @@ public class database : MonoBehaviour {
     {
         DataSnapshot snapshot = task.Result;
 
-                foreach (DataSnapshot data in snapshot.Children)
+                foreach (DataSnapshot data in snapshot.Children.SelectMany(e => e.Children))
                 {
             Debug.Log(data.Child("uid").Value + ":" + data.Child("score").Value);
         }
