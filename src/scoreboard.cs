@@ -9,7 +9,6 @@ public class scoreboard : MonoBehaviour
     public string h;
     public DataSnapshot dsnapshot;
     public GameObject row, error;
-    bool dolu;
     public string[] elementnames =
     {
         "Hydrogen", "Helium", "Lithium", "Beryllium", "Boron", "Carbon", "Nitrogen", "Oxygen", "Fluorine",
@@ -32,7 +31,7 @@ public class scoreboard : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (devam && !dolu)
+        if (devam && transform.childCount == 0)
         {
             foreach (DataSnapshot data in dsnapshot.Child(h).Children.OrderByDescending(x => System.Convert.ToInt64(x.Child("score").Value)))
             {
@@ -42,6 +41,5 @@ public class scoreboard : MonoBehaviour
             }
             error.SetActive(transform.childCount == 0);
         }
-        dolu = devam;
     }
 }
