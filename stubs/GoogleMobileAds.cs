@@ -29,44 +29,15 @@ namespace GoogleMobileAds.Api
         public double Amount { get; set; }
     }
 
-    public class RewardBasedVideoAd
-    {
-        public static RewardBasedVideoAd Instance { get; } = new RewardBasedVideoAd();
-        bool loaded;
-
-        public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdStarted, OnAdClosed, OnAdLeavingApplication;
-        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
-        public event EventHandler<Reward> OnAdRewarded;
-
-        public void LoadAd(AdRequest request, string adUnitId)
-        {
-            loaded = true;
-            OnAdLoaded?.Invoke(this, EventArgs.Empty);
-        }
-
-        public bool IsLoaded() => loaded;
-
-        public void Show()
-        {
-            if (!loaded) return;
-            loaded = false;
-            OnAdOpening?.Invoke(this, EventArgs.Empty);
-            OnAdStarted?.Invoke(this, EventArgs.Empty);
-            OnAdRewarded?.Invoke(this, new Reward { Type = "blank", Amount = 1 });
-            OnAdClosed?.Invoke(this, EventArgs.Empty);
-        }
-    }
-
-    public class InterstitialAd
+    // What both kinds of ad have: a blank ad loads at once and is gone once shown.
+    public class Ad
     {
         bool loaded;
 
         public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdClosed, OnAdLeavingApplication;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 
-        public InterstitialAd(string adUnitId) { }
-
-        public void LoadAd(AdRequest request)
+        internal void Load()
         {
             loaded = true;
             OnAdLoaded?.Invoke(this, EventArgs.Empty);
@@ -74,14 +45,45 @@ namespace GoogleMobileAds.Api
 
         public bool IsLoaded() => loaded;
 
-        public void Show()
+        internal bool Open()
         {
-            if (!loaded) return;
+            if (!loaded) return false;
             loaded = false;
             OnAdOpening?.Invoke(this, EventArgs.Empty);
-            OnAdClosed?.Invoke(this, EventArgs.Empty);
+            return true;
         }
 
+        internal void Close() => OnAdClosed?.Invoke(this, EventArgs.Empty);
         public void Destroy() => loaded = false;
+    }
+
+    public class RewardBasedVideoAd : Ad
+    {
+        public static RewardBasedVideoAd Instance { get; } = new RewardBasedVideoAd();
+
+        public event EventHandler<EventArgs> OnAdStarted;
+        public event EventHandler<Reward> OnAdRewarded;
+
+        public void LoadAd(AdRequest request, string adUnitId) => Load();
+
+        public void Show()
+        {
+            if (!Open()) return;
+            OnAdStarted?.Invoke(this, EventArgs.Empty);
+            OnAdRewarded?.Invoke(this, new Reward { Type = "blank", Amount = 1 });
+            Close();
+        }
+    }
+
+    public class InterstitialAd : Ad
+    {
+        public InterstitialAd(string adUnitId) { }
+
+        public void LoadAd(AdRequest request) => Load();
+
+        public void Show()
+        {
+            if (Open()) Close();
+        }
     }
 }

@@ -187,14 +187,7 @@ namespace UnityEngine
         internal void Call(string methodName, params object[] args)
         {
             MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            try
-            {
-                method?.Invoke(this, args);
-            }
-            catch (TargetInvocationException e)
-            {
-                throw e.InnerException;
-            }
+            method?.Invoke(this, BindingFlags.DoNotWrapExceptions, null, args, null);
         }
     }
 
