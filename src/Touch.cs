@@ -46,7 +46,7 @@ public class Touch : MonoBehaviour
     void Yerlestir()
     {
         GameObject aktif = GameObject.FindGameObjectWithTag("aktif");
-        if (Camera.main.GetComponent<camerac>().pause || electron <= 0 || aktif == null || !aktif.GetComponent<BoxCollider>().enabled)
+        if (Camera.main.GetComponent<camerac>().pause || electron <= 0 || !aktif.GetComponent<BoxCollider>().enabled)
         {
             return;
         }
