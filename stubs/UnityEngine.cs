@@ -441,7 +441,6 @@ namespace UnityEngine
         public float startWidth;
         public int positionCount { get => points.Length; set => Array.Resize(ref points, value); }
         public void SetPosition(int index, Vector3 position) => points[index] = position;
-        public Vector3 GetPosition(int index) => points[index];
     }
 
     public class Collider : Behaviour { }
