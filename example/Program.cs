@@ -13,6 +13,7 @@ public static class Program
         PlayerPrefs.SetFloat("espeed", 1);
         SceneManager.sceneLoaded = Oyun;
         SceneManager.LoadScene("oyun", LoadSceneMode.Single);
+        Host.Frame();
         Touch touches = GameObject.Find("Touches").GetComponent<Touch>();
         camerac kamera = Camera.main.GetComponent<camerac>();
         Time.deltaTime = 0.05f;

@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -8,8 +9,9 @@ public class Tutorial : MonoBehaviour
     {
         SceneManager.LoadScene("oyun", LoadSceneMode.Additive);
     }
-    void Start()
+    IEnumerator Start()
     {
+        yield return null;
         SceneManager.SetActiveScene(SceneManager.GetSceneByName("oyun"));
         Camera.main.GetComponent<camerac>().pause = true;
     }

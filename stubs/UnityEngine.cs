@@ -24,10 +24,13 @@ namespace UnityEngine
 
         static bool Runs(MonoBehaviour m) => m.enabled && m.gameObject.Live;
 
-        // One frame: Start for the new behaviours, Update, coroutines, then the destroys of the frame.
+        // One frame: the scene loads asked for before it, Start for the new behaviours, Update, coroutines (one
+        // that waits on null, from the next frame on), then the destroys of the frame.
         public static void Frame()
         {
+            SceneManagement.SceneManager.Load();
             Flush();
+            var waiting = routines.ToList();
             List<MonoBehaviour> all = Behaviours();
             foreach (MonoBehaviour m in all)
             {
@@ -35,7 +38,7 @@ namespace UnityEngine
                 {
                     if (!m.awake) m.Wake();
                     m.started = true;
-                    m.Call("Start");
+                    if (m.Call("Start") is IEnumerator routine) m.StartCoroutine(routine);
                 }
             }
             foreach (MonoBehaviour m in all)
@@ -45,6 +48,7 @@ namespace UnityEngine
             foreach (var r in routines.ToList())
             {
                 if (!routines.Contains(r) || !Runs(r.owner) || r.routine.Current is WaitUntil w && !w.predicate()) continue;
+                if (r.routine.Current == null && !waiting.Contains(r)) continue;
                 if (!r.routine.MoveNext()) routines.Remove(r);
             }
             Flush();
@@ -184,10 +188,10 @@ namespace UnityEngine
             Call("Awake");
         }
 
-        internal void Call(string methodName, params object[] args)
+        internal object Call(string methodName, params object[] args)
         {
             MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            method?.Invoke(this, BindingFlags.DoNotWrapExceptions, null, args, null);
+            return method?.Invoke(this, BindingFlags.DoNotWrapExceptions, null, args, null);
         }
     }
 
@@ -471,21 +475,30 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         static List<string> loaded = new List<string>();
+        static List<(string, LoadSceneMode)> asked = new List<(string, LoadSceneMode)>();
         static Scene active;
 
-        // Raised at once on a load, so the host's part can create the scene's objects.
+        // Raised on a load, so the host's part can create the scene's objects.
         public static Action<Scene, LoadSceneMode> sceneLoaded;
 
-        public static void LoadScene(string sceneName, LoadSceneMode mode)
+        // As in Unity, the scene loads in the next frame.
+        public static void LoadScene(string sceneName, LoadSceneMode mode) => asked.Add((sceneName, mode));
+
+        internal static void Load()
         {
-            if (mode == LoadSceneMode.Single)
+            var now = asked.ToList();
+            asked.Clear();
+            foreach (var (sceneName, mode) in now)
             {
-                foreach (GameObject g in Host.objects.ToList()) g.Kill();
-                loaded.Clear();
-                active = new Scene(sceneName);
+                if (mode == LoadSceneMode.Single)
+                {
+                    foreach (GameObject g in Host.objects.ToList()) g.Kill();
+                    loaded.Clear();
+                    active = new Scene(sceneName);
+                }
+                loaded.Add(sceneName);
+                sceneLoaded?.Invoke(new Scene(sceneName), mode);
             }
-            loaded.Add(sceneName);
-            sceneLoaded?.Invoke(new Scene(sceneName), mode);
         }
 
         public static Scene GetSceneByName(string name) => loaded.Contains(name) ? new Scene(name) : default;

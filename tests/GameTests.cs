@@ -82,15 +82,13 @@ public class GameTests : Sahne
     public void TheMusicPlaysWhenSoundIsOn()
     {
         SceneManager.LoadScene("oyun", LoadSceneMode.Single);
-        GameObject music = Kamera.transform.parent.GetChild(2).gameObject;
         Host.Frame();
-        Assert.False(music.activeSelf);
-        SceneManager.LoadScene("oyun", LoadSceneMode.Single);
-        music = Kamera.transform.parent.GetChild(2).gameObject;
-        music.SetActive(false);
+        Assert.False(Kamera.transform.parent.GetChild(2).gameObject.activeSelf);
+        SceneManager.sceneLoaded += (scene, mode) => Kamera.transform.parent.GetChild(2).gameObject.SetActive(false);
         PlayerPrefs.SetInt("sound", 1);
+        SceneManager.LoadScene("oyun", LoadSceneMode.Single);
         Host.Frame();
-        Assert.True(music.activeSelf);
+        Assert.True(Kamera.transform.parent.GetChild(2).gameObject.activeSelf);
     }
 
     [Fact]

@@ -20,6 +20,7 @@ public class MenuTests : Sahne
         {
             butonlar b = new GameObject("button").AddComponent<butonlar>();
             button.click(b);
+            Host.Frame();
             Assert.Equal(button.scene, Active);
             Assert.True(b == null);
         }
@@ -41,6 +42,7 @@ public class MenuTests : Sahne
         Application.internetReachability = NetworkReachability.NotReachable;
         NameField("Ayse").Isimsec();
         Assert.Equal("", PlayerPrefs.GetString("key"));
+        Host.Frame();
         Assert.Equal("Tutorial", Active);
 
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
@@ -50,6 +52,7 @@ public class MenuTests : Sahne
         Assert.Equal(1, PlayerPrefs.GetInt("firsttime"));
         Assert.Equal(1, PlayerPrefs.GetInt("sound"));
         Assert.Equal(1, PlayerPrefs.GetFloat("espeed"));
+        Host.Frame();
         Assert.Equal("Tutorial", Active);
     }
 
@@ -160,11 +163,17 @@ public class MenuTests : Sahne
     [Fact]
     public void TheTutorialWalksItsStepsOverThePausedGame()
     {
+        GameObject steps = null;
+        Tutorial tutorial = null;
+        SceneManager.sceneLoaded += (scene, mode) =>
+        {
+            if (scene.name != "Tutorial") return;
+            steps = new GameObject("steps");
+            for (int i = 0; i < 6; i++) Child(steps, "step " + i).SetActive(i == 0);
+            tutorial = steps.AddComponent<Tutorial>();
+        };
         SceneManager.LoadScene("Tutorial", LoadSceneMode.Single);
-        GameObject steps = new GameObject("steps");
-        for (int i = 0; i < 6; i++) Child(steps, "step " + i).SetActive(i == 0);
-        Tutorial tutorial = steps.AddComponent<Tutorial>();
-        Host.Frame();
+        Frames(2);
         Assert.Equal("oyun", Active);
         camerac kamera = Camera.main.GetComponent<camerac>();
         Assert.True(kamera.pause);
@@ -176,10 +185,13 @@ public class MenuTests : Sahne
             Assert.Equal(n != 1 && n != 4 && n != 5, kamera.pause);
         }
         tutorial.Devam();
+        Host.Frame();
         Assert.Equal("anamenu", Active);
 
         SceneManager.LoadScene("Tutorial", LoadSceneMode.Single);
-        new GameObject("steps").AddComponent<Tutorial>().Skip();
+        Host.Frame();
+        tutorial.Skip();
+        Host.Frame();
         Assert.Equal("anamenu", Active);
     }
 }

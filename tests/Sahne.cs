@@ -18,6 +18,7 @@ public abstract class Sahne
     {
         SceneManager.sceneLoaded = Program.Oyun;
         SceneManager.LoadScene("test", LoadSceneMode.Single);
+        Host.Frame();
         PlayerPrefs.DeleteAll();
         Input.touches = new UnityEngine.Touch[0];
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
@@ -65,10 +66,10 @@ public abstract class Sahne
     {
         PlayerPrefs.SetFloat("espeed", 1);
         SceneManager.LoadScene("oyun", LoadSceneMode.Single);
+        Host.Frame();
         Touch touches = GameObject.Find("Touches").GetComponent<Touch>();
         touches.s = s;
         touches.electron = electron;
-        Host.Frame();
         return touches;
     }
 }
