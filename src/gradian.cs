@@ -3,10 +3,12 @@ using UnityEngine;
 public class gradian : MonoBehaviour
 {
     public GameObject cb2;
-    int x = Screen.width;
-    int y =Screen.height;
+    int x;
+    int y;
     void Start()
     {
+        x = Screen.width;
+        y = Screen.height;
         Gradyan(cb2,Screen.width,Screen.height);
 
         

@@ -18,6 +18,7 @@ namespace UnityEngine
     {
         internal static List<GameObject> objects = new List<GameObject>();
         internal static List<GameObject> doomed = new List<GameObject>();
+        internal static bool constructing;
         internal static List<(MonoBehaviour owner, IEnumerator routine)> routines = new List<(MonoBehaviour, IEnumerator)>();
 
         internal static List<MonoBehaviour> Behaviours() => objects.Where(g => g.Live).SelectMany(g => g.parts.OfType<MonoBehaviour>()).ToList();
@@ -105,7 +106,10 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component, new()
         {
-            T c = Add(new T());
+            Host.constructing = true;
+            T c;
+            try { c = Add(new T()); }
+            finally { Host.constructing = false; }
             if (c is MonoBehaviour m && Live) m.Wake();
             return c;
         }
@@ -327,7 +331,14 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width = 480, height = 800;
+        static int w = 480, h = 800;
+        public static int width { get => Read(w, "width"); set => w = value; }
+        public static int height { get => Read(h, "height"); set => h = value; }
+
+        // As in Unity, a component's constructor and field initializers may not read the screen.
+        static int Read(int value, string name) => Host.constructing
+            ? throw new InvalidOperationException("get_" + name + " is not allowed to be called from a MonoBehaviour constructor (or instance field initializer), call it in Awake or Start instead.")
+            : value;
     }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
