@@ -47,12 +47,6 @@ public class AdsManager : MonoBehaviour {
 		
         RequestRewardBasedVideo();
         RequestInterstitialVideo();
-        
-        interstitial.OnAdLoaded += HandleOnAdLoaded;
-        interstitial.OnAdFailedToLoad += HandleOnAdFailedToLoad;
-        interstitial.OnAdOpening += HandleOnAdOpened;
-        interstitial.OnAdClosed += HandleOnAdClosed;
-        interstitial.OnAdLeavingApplication += HandleOnAdLeavingApplication;
     }
 	
     private void RequestRewardBasedVideo()
@@ -65,6 +59,11 @@ public class AdsManager : MonoBehaviour {
    private void RequestInterstitialVideo() 
    {
         interstitial=new InterstitialAd(GetInterstitialUnitId());
+        interstitial.OnAdLoaded += HandleOnAdLoaded;
+        interstitial.OnAdFailedToLoad += HandleOnAdFailedToLoad;
+        interstitial.OnAdOpening += HandleOnAdOpened;
+        interstitial.OnAdClosed += HandleOnAdClosed;
+        interstitial.OnAdLeavingApplication += HandleOnAdLeavingApplication;
         AdRequest request = new AdRequest.Builder().Build();           
         interstitial.LoadAd(request);
     }

@@ -65,6 +65,8 @@ public class ServiceTests : Sahne
         Assert.Contains("HandleAdOpened event received", log.ToString());
         Assert.False(shown.IsLoaded());
         Assert.True(((InterstitialAd)interstitial.GetValue(ads)).IsLoaded());
+        ads.ShowInterstitialVideo();
+        Assert.True(((InterstitialAd)interstitial.GetValue(ads)).IsLoaded());
     }
 
     [Fact]
