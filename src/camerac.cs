@@ -10,6 +10,7 @@ public class camerac : MonoBehaviour
     UnityEngine.Touch[] touch;
     public GameObject background,inpt;
     public bool anim;
+    bool zooming;
     Touch tch;
     public bool pause;
     public Canvas gc, pc, ec;
@@ -92,8 +93,9 @@ public class camerac : MonoBehaviour
             }
         }
 
-        if (anim == true)
+        if (anim == true && zooming == false)
         {
+            zooming = true;
             StartCoroutine(CAnimation());
         }
     }
@@ -112,6 +114,7 @@ public class camerac : MonoBehaviour
 
         }
         anim = false;
+        zooming = false;
         StopAllCoroutines();
     }
 }

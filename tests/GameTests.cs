@@ -56,6 +56,8 @@ public class GameTests : Sahne
 
         touches.rds = 5;
         Kamera.anim = true;
+        Frames(3);
+        Assert.Equal(2.5f + 4 * Time.deltaTime, Kamera.GetComponent<Camera>().orthographicSize, 3);
         Assert.True(FramesUntil(() => !Kamera.anim));
         float width = Kamera.background.transform.localScale.x;
         Assert.InRange(width, 10.5f, 13);
