@@ -44,7 +44,7 @@ public class gradian : MonoBehaviour
 
                 if(k<=wt && j<= ht)
                 {
-                    tex.SetPixel(k, j, new Color32((byte)((byte)basc.r + lr * iL), (byte)((byte)basc.g + lg * iL), (byte)((byte)basc.b + lb * iL), (byte)(((byte)basc.a + la * iL))));
+                    tex.SetPixel(k, j, new Color32((byte)(basc.r + lr * iL), (byte)(basc.g + lg * iL), (byte)(basc.b + lb * iL), (byte)(basc.a + la * iL)));
                 }
 
 
